@@ -109,6 +109,12 @@ public class AdsTests : Scene {
 		Assert.False(AdMob.isInterstitalReady());
 	}
 
+	static void AdsRemoved() {
+		Assert.True(ads.bRemoveTrue);
+		Assert.Equal(1, PlayerPrefs.GetInt("adsremoved"));
+		Assert.Equal("destroyed", AdMob.banner);
+	}
+
 	[Fact]
 	public void InventoryUnlocksPurchasedPacksAndRemovesAds() {
 		Sell(31, 32);
@@ -119,14 +125,12 @@ public class AdsTests : Scene {
 		Assert.Equal(new[] { "31 Pack 31 True 31,49 zl", "32 Pack 32 False 32,49 zl" }, a.userBoughtInfo.Select(b => b.index + " " + b.name + " " + b.bought + " " + b.price));
 		Assert.Equal(new[] { 1, 1, 1, 0 }, new[] { starter.kombi[30], starter.kaski[30], starter.narty[30], starter.kombi[31] });
 		Assert.Equal(1, Helpers.StrToObject<int[]>(PlayerPrefs.GetString("narty"))[30]);
-		Assert.True(ads.bRemoveTrue);
-		Assert.Equal(1, PlayerPrefs.GetInt("adsremoved"));
-		Assert.Equal("destroyed", AdMob.banner);
+		AdsRemoved();
 	}
 
 	[Fact]
 	public void BillingOrInventoryErrorsKeepAdsOn() {
-		ads a = StartAds();
+		StartAds();
 		ads.bRemoveTrue = true;
 		AdMob.banner = null;
 		GoogleIABManager.billingNotSupportedEvent("no store");
@@ -164,9 +168,7 @@ public class AdsTests : Scene {
 		Assert.Equal(new[] { false, false, true }, dialog.Skip(2).Select(b => b.activeSelf));
 
 		GoogleIABManager.purchaseSucceededEvent(Bought("adsremove_skijump"));
-		Assert.True(ads.bRemoveTrue);
-		Assert.Equal(1, PlayerPrefs.GetInt("adsremoved"));
-		Assert.Equal("destroyed", AdMob.banner);
+		AdsRemoved();
 	}
 
 	[Fact]
