@@ -13,7 +13,7 @@ public class Helpers : MonoBehaviour {
 	
 	    formatter.Serialize(memStream, _saveMe);
 	
-	    return Convert.ToBase64String(memStream.GetBuffer());
+	    return Convert.ToBase64String(memStream.ToArray());
 	}
 	
 	public static T StrToObject<T>(string _data) where T : class

@@ -23,7 +23,8 @@ public class dragClickFix : MonoBehaviour, IBeginDragHandler,IEndDragHandler {
 		float distDif = Vector2.Distance (startPosition, endPosition);
 		//Clicking Test / Duration between click and/or Distance between click start & end
 		if (Time.time - startTime < 0.2f && distDif < 50) {
-			UnityEngine.UI.Button btn = data.pointerCurrentRaycast.gameObject.GetComponent<UnityEngine.UI.Button>();
+			GameObject hit = data.pointerCurrentRaycast.gameObject;
+			UnityEngine.UI.Button btn = hit ? hit.GetComponentInParent<UnityEngine.UI.Button>() : null;
 			if(btn) {
 				btn.onClick.Invoke();
 			}               

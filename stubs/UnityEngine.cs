@@ -50,6 +50,7 @@ namespace UnityEngine {
 		public static GameObject Find(string name) { return scene.Find(g => g.name == name && g.activeInHierarchy); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return scene.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public T GetComponentInParent<T>() where T : Component { return GetComponent<T>() ?? transform.parent?.gameObject.GetComponentInParent<T>(); }
 
 		// The host's part: Awake, then OnEnable when the object is active.
 		public T AddComponent<T>() where T : Component, new() {

@@ -203,15 +203,21 @@ public class SceneTests : Scene {
 		int clicks = 0;
 		btn.onClick.AddListener(() => clicks++);
 		dragClickFix fix = new GameObject("List").AddComponent<dragClickFix>();
-		System.Action<float, float> drag = (seconds, pixels) => {
+		GameObject label = new GameObject("Label");
+		label.transform.parent = btn.transform;
+		System.Action<float, float, GameObject> drag = (seconds, pixels, hit) => {
 			fix.OnBeginDrag(new PointerEventData { position = new Vector2(100, 100) });
 			Host.Frame(seconds);
-			fix.OnEndDrag(new PointerEventData { position = new Vector2(100 + pixels, 100), pointerCurrentRaycast = new RaycastResult { gameObject = btn.gameObject } });
+			fix.OnEndDrag(new PointerEventData { position = new Vector2(100 + pixels, 100), pointerCurrentRaycast = new RaycastResult { gameObject = hit } });
 		};
-		drag(0.1f, 30);
-		drag(0.3f, 30);
-		drag(0.1f, 60);
+		drag(0.1f, 30, btn.gameObject);
+		drag(0.3f, 30, btn.gameObject);
+		drag(0.1f, 60, btn.gameObject);
 		Assert.Equal(1, clicks);
+		drag(0.1f, 30, label);
+		Assert.Equal(2, clicks);
+		drag(0.1f, 30, null);
+		Assert.Equal(2, clicks);
 	}
 
 	[Fact]
