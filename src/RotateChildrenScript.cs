@@ -8,7 +8,7 @@ public class RotateChildrenScript : MonoBehaviour {
 		
         foreach (Transform child in transform)
         {
-			Vector3 newRot = new Vector3(0, 0, (float)Random.Range(0,360));
+			Vector3 newRot = new Vector3(0, 0, Random.Range(0,360));
             child.Rotate(newRot);
             count++;
         }

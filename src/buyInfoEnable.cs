@@ -8,11 +8,11 @@ public class buyInfoEnable : MonoBehaviour {
 	/// </summary>
 	void OnEnable () {
 		if(GameObject.Find("PlayerVisKomb")) {
-			activeBox = GameObject.Find("PlayerVisKomb").gameObject;
+			activeBox = GameObject.Find("PlayerVisKomb");
 		} else if(GameObject.Find("PlayerVisKask")) {
-			activeBox = GameObject.Find("PlayerVisKask").gameObject;
+			activeBox = GameObject.Find("PlayerVisKask");
 		} else if(GameObject.Find("PlayerVisNarty")) {
-			activeBox = GameObject.Find("PlayerVisNarty").gameObject;
+			activeBox = GameObject.Find("PlayerVisNarty");
 		}
 		activeBox.SetActive(false);
 
