@@ -284,12 +284,12 @@ public class ads : MonoBehaviour {
 			{
 				if(it.productId.Substring(0,15) == "kombinezon2015_")
 				{
-					int kaskIndex = int.Parse(it.productId.Substring(15));
-					userBoughtInfo.Add(new boughtInfo(kaskIndex,it.title, false, it.price));
+					int komIndex = int.Parse(it.productId.Substring(15));
+					userBoughtInfo.Add(new boughtInfo(komIndex,it.title, false, it.price));
 					if(GameObject.Find("AdmobInfo"))
 					{
 						Text inf = GameObject.Find("AdmobInfo").GetComponent<Text>();
-						inf.text = inf.text + "B:" + "Produkt " + it.productId.Substring(15) + ":" + it.productId + " - " + it.price + " index: " + kaskIndex.ToString() + "\n";	
+						inf.text = inf.text + "B:" + "Produkt " + it.productId.Substring(15) + ":" + it.productId + " - " + it.price + " index: " + komIndex.ToString() + "\n";	
 					}
 				}
 			}

@@ -36,10 +36,10 @@ public class availableCheck : MonoBehaviour {
 		// Only items above 30 have a buy button; for those the button hides once the item is
 		// marked bought or already owned.
 		if(index > 30) {
-			int index1 = ads._this.userBoughtInfo.FindIndex(x => x.index == index);
-			if(index1 >= 0) {
+			int infoIndex = ads._this.userBoughtInfo.FindIndex(x => x.index == index);
+			if(infoIndex >= 0) {
 				transform.FindChild("SuitBuyButton").transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>().text = "BUY";
-				if(ads._this.userBoughtInfo[index1].bought == true) {
+				if(ads._this.userBoughtInfo[infoIndex].bought == true) {
 					transform.FindChild("SuitBuyButton").gameObject.SetActive(false);
 				} else if(starter.kombi[index-1] == 1 && type == 1) {
 					transform.FindChild("SuitBuyButton").gameObject.SetActive(false);

@@ -18,9 +18,9 @@ public class buyInfoEnable : MonoBehaviour {
 
 		// Uses the stored price when the picked suit has an entry, otherwise the fixed default
 		// text.
-		int index1 = ads._this.userBoughtInfo.FindIndex(x => x.index == ads._this.currentlyPickedSuit);
-		if(index1 >= 0) {
-			transform.FindChild ("Image/BoughtText").GetComponent<UnityEngine.UI.Text>().text = "Do you want to buy this package (suit, helmet and skis) for " +ads._this.userBoughtInfo[index1].price+ "?";
+		int infoIndex = ads._this.userBoughtInfo.FindIndex(x => x.index == ads._this.currentlyPickedSuit);
+		if(infoIndex >= 0) {
+			transform.FindChild ("Image/BoughtText").GetComponent<UnityEngine.UI.Text>().text = "Do you want to buy this package (suit, helmet and skis) for " +ads._this.userBoughtInfo[infoIndex].price+ "?";
 		} else {
 			transform.FindChild ("Image/BoughtText").GetComponent<UnityEngine.UI.Text>().text = "Do you want to buy this package (suit, helmet and skis) for 0,99$?";
 		}

@@ -47,28 +47,28 @@ public class cam : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate () 
 	{
-		Vector3 norm,norm1;
+		Vector3 targetOffset,targetAngles;
 		// The stage comes from the camera's x against Cam Point and Jump Point, so these points
 		// must lie in increasing x along the hill.
 		if(transform.position.x < camPoint.position.x) {
-			norm = dif1;
-			norm1 = rot1;
+			targetOffset = dif1;
+			targetAngles = rot1;
 		} else if(transform.position.x < jump.position.x) {
-			norm = dif2;
-			norm1 = rot2;
+			targetOffset = dif2;
+			targetAngles = rot2;
 		} else if(playa.playerLanded == false) {
-			norm = cams[camType].dif3;
-			norm1 = cams[camType].rot3;
+			targetOffset = cams[camType].dif3;
+			targetAngles = cams[camType].rot3;
 		} else {
-			norm = dif4;
-			norm1 = rot4;
+			targetOffset = dif4;
+			targetAngles = rot4;
 		}
 		// Offset and angle ease at 2 times deltaTime, so a stage change blends over several frames
 		// rather than cutting.
-		added = Vector3.Lerp(added,norm,2*Time.deltaTime);
+		added = Vector3.Lerp(added,targetOffset,2*Time.deltaTime);
 
 		transform.position = go.position + added;
-		transform.rotation = Quaternion.Lerp(Quaternion.Euler(transform.rotation.eulerAngles), Quaternion.Euler(norm1),2*Time.deltaTime);
+		transform.rotation = Quaternion.Lerp(Quaternion.Euler(transform.rotation.eulerAngles), Quaternion.Euler(targetAngles),2*Time.deltaTime);
 	}
 	public void changeCam() {
 		if(camType == 0) {
